@@ -74,5 +74,6 @@ public class GameManager : MonoBehaviour {
 		isRotationalSpeedChange = LevelManager.Instance.CurrentLevelDetail.isRotationalSpeedChange;
 		timeAfterRotationalSpeedIsChange = LevelManager.Instance.CurrentLevelDetail.timeAfterRotationalSpeedIsChange;
 		newRotationalSpeed = LevelManager.Instance.CurrentLevelDetail.newRotationalSpeed;
+		currentState = GameState.GamePlay;
 	}
 }
