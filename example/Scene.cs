@@ -22,11 +22,36 @@ public static class Scene {
 		return go;
 	}
 
-	static GameObject Button(string name, GameObject parent, EventDelegate.Callback click, bool active = true){
+	static GameObject Panel(string name, GameObject parent = null, bool active = false){
 		GameObject go = Make(name, parent, active);
-		go.AddComponent<UIButton>().onClick.Add(new EventDelegate(click));
-		ui.Add(go);
+		if (parent == null) {
+			ui.Add(go);
+		}
 		return go;
+	}
+
+	static GameObject Button(string name, GameObject parent, EventDelegate.Callback click, bool active = true){
+		GameObject go = Panel(name, parent, active);
+		go.AddComponent<UIButton>().onClick.Add(new EventDelegate(click));
+		return go;
+	}
+
+	static UILabel Label(string name, GameObject parent){
+		return Make(name, parent).AddComponent<UILabel>();
+	}
+
+	/// <summary>
+	/// An app of a More Apps row: its object, named as InstallClick reads it, holds the widgets and a
+	/// child with the button.
+	/// </summary>
+	static ScrollChild App(string name, GameObject row){
+		GameObject item = Make(name, row);
+		ScrollChild app = item.AddComponent<ScrollChild>();
+		app.myObject = item;
+		app.myLabel = item.AddComponent<UILabel>();
+		app.myTexture = item.AddComponent<UITexture>();
+		app.launchUrlButton = Make("Install", item).AddComponent<UIButton>();
+		return app;
 	}
 
 	static Renderer Sprite(string name, GameObject parent, float size){
@@ -74,6 +99,37 @@ public static class Scene {
 		curveArch.gameObjectInStrachedCondition = Make("ArchStretched", arch, false);
 		managers.AddComponent<InputManager>().ArrowRemText = arrowsLeft;
 		Button("Play", null, EventManager.Instance.StartGame);
+		Promotions(prefabs);
+	}
+
+	static void Promotions(GameObject prefabs){
+		CrossPromo crossPromo = Make("CrossPromo").AddComponent<CrossPromo>();
+		crossPromo.bundleId = "com.example.dotwheel";
+		crossPromo.promoImage = Button("PromoImage", null, crossPromo.PromoImageClick, false).AddComponent<UITexture>();
+		crossPromo.mainAd = Button("MainAd", null, crossPromo.MainadAppUrlClick, false).AddComponent<UITexture>();
+		Button("CloseMainAd", crossPromo.mainAd.gameObject, crossPromo.RemoveMainAd);
+		GameObject dialog = crossPromo.dialogBox = Panel("DialogBox");
+		crossPromo.dialogBoxImage = Make("DialogImage", dialog).AddComponent<UITexture>();
+		crossPromo.titleText = Label("Title", dialog);
+		crossPromo.appName = Label("AppName", dialog);
+		crossPromo.okButtonText = Button("Download", dialog, crossPromo.DialogAppUrlClick).AddComponent<UILabel>();
+		crossPromo.cancelButtonText = Button("Cancel", dialog, crossPromo.RemoveDialogBox).AddComponent<UILabel>();
+
+		MoreApps moreApps = Make("MoreAppsManager").AddComponent<MoreApps>();
+		moreApps.myBundleId = crossPromo.bundleId;
+		moreApps.itemsInOneList = 2;
+		moreApps.moreAppsButton = Button("MoreApps", null, moreApps.CallMoreApps, false);
+		GameObject panel = moreApps.moreAppsPanel = Panel("MoreAppsPanel");
+		Button("CloseMoreApps", panel, moreApps.DeactivateMoreApps);
+		moreApps.myScroll = Make("Scroll", panel);
+		moreApps.moreAppsGrid = Make("Grid", moreApps.myScroll).AddComponent<UIGrid>();
+		moreApps.featuredAppsGrid = Make("Featured", panel).AddComponent<UIGrid>();
+		GameObject row = moreApps.scrollChildPrefab = Make("Row", prefabs);
+		row.AddComponent<ScrollChild>().scrollChildren = new[] { App("1", row), App("2", row) };
+		GameObject featured = moreApps.featuredChildPrefab = Make("FeaturedApp", prefabs);
+		ScrollChild featuredApp = featured.AddComponent<ScrollChild>();
+		featuredApp.launchUrlButton = featured.AddComponent<UIButton>();
+		featuredApp.myTexture = featured.AddComponent<UITexture>();
 	}
 
 	/// <summary>

@@ -34,6 +34,7 @@ public class CrossPromo : MonoBehaviour {
 			if(Application.internetReachability != NetworkReachability.NotReachable){
 				StartCoroutine(GetPromoApps());
 				StartCoroutine(GetMainAd());
+				StartCoroutine(GetDialogBox());
 			}
 			else{
 				Debug.Log("no net");

@@ -68,7 +68,7 @@ public class MoreApps : MonoBehaviour {
 					GameObject scrollChild = (GameObject)Instantiate(scrollChildPrefab);
 					scrollChild.transform.parent = moreAppsGrid.transform;
 					scrollChild.transform.localScale = Vector3.one;
-					if(i>9){
+					if(iconsAppsChildCreated>9){
 						scrollChild.transform.name = "9"+iconsAppsChildCreated;
 					}
 					else{
@@ -140,7 +140,7 @@ public class MoreApps : MonoBehaviour {
 						GameObject scrollChild = (GameObject)Instantiate(featuredChildPrefab);
 						scrollChild.transform.parent = featuredAppsGrid.transform;
 						scrollChild.transform.localScale = Vector3.one;
-						if(i>9){
+						if(featuredCount>9){
 							scrollChild.transform.name = "9"+featuredCount;
 						}
 						else{

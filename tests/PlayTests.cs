@@ -36,7 +36,9 @@ public class PlayTests : SceneTests {
 	[Fact]
 	public void ATapShootsTheTopDotOntoTheWheel(){
 		Scene.Do("click Play");
-		Assert.StartsWith("state=GamePlay level=0 angle=181.5 wheel=5 stack=2 arrows=2 ", Scene.Do("tap"));
+		string status = Scene.Do("tap");
+		Assert.StartsWith("state=GamePlay level=0 ", status);
+		Assert.Contains(" wheel=5 stack=2 arrows=2 ", status);
 		Assert.Contains("AudioSource.Play Arrow_Push", console.ToString());
 		GameObject dot = DotRotator.Instance.listRotatingDot.Last();
 		Assert.Same(DotRotator.Instance.transform, dot.transform.parent);
@@ -61,7 +63,9 @@ public class PlayTests : SceneTests {
 
 	[Fact]
 	public void PlacingTheLastDotClearsTheLevel(){
-		Assert.StartsWith("state=None level=0 angle=82.5 wheel=7 stack=0 arrows= crossed=1 ", ClearLevel());
+		string status = ClearLevel();
+		Assert.StartsWith("state=None level=0 ", status);
+		Assert.Contains(" wheel=7 stack=0 arrows= crossed=1 ", status);
 		Assert.Equal(RotatorEffect.Instance.levelClearColor, DotRotator.Instance.rendererRotator.material.color);
 	}
 

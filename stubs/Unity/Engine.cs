@@ -225,6 +225,7 @@ namespace UnityEngine {
 		}
 
 		public static void Frame(){
+			List<Routine> waiting = routines.ToList();
 			Time.time += Time.deltaTime;
 			foreach (Component c in Active().Where(c => !c.started)) {
 				c.started = true;
@@ -233,7 +234,7 @@ namespace UnityEngine {
 			foreach (Component c in Active()) {
 				c.Send("Update");
 			}
-			foreach (Routine r in routines.ToList()) {
+			foreach (Routine r in waiting) {
 				if (routines.Contains(r) && !r.routine.MoveNext()) {
 					routines.Remove(r);
 				}
