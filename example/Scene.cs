@@ -99,6 +99,15 @@ public static class Scene {
 		curveArch.gameObjectInStrachedCondition = Make("ArchStretched", arch, false);
 		managers.AddComponent<InputManager>().ArrowRemText = arrowsLeft;
 		Button("Play", null, EventManager.Instance.StartGame);
+		Button("Leaderboard", null, managers.AddComponent<GooglePlayServicesManager>().ShowLeaderBoard);
+		GameObject levelsPanel = Panel("LevelsPanel");
+		managers.AddComponent<UIManager>().panels = new[] { Panel("MenuPanel", null, true), levelsPanel };
+		GameObject fade = Panel("Fade");
+		fade.AddComponent<FadeManager>().imageBlack = fade.AddComponent<UnityEngine.UI.Image>();
+		Button("Levels", null, () => {
+			fade.SetActive(true);
+			FadeManager.Instance.ActiveThisWithFaddingEffect(levelsPanel);
+		});
 		Promotions(prefabs);
 	}
 

@@ -8,7 +8,7 @@ public class PromoTests : SceneTests {
 		Assert.DoesNotContain("PromoImage", Scene.Do("click Play"));
 		Scene.Do("tap");
 		Scene.Do("tap");
-		Assert.EndsWith("shown=Play,PromoImage,MainAd,DialogBox", Scene.Do("tap"));
+		Assert.EndsWith("shown=Play,Leaderboard,MenuPanel,Levels,PromoImage,MainAd,DialogBox", Scene.Do("tap"));
 		CrossPromo promo = CrossPromo._instance;
 		Assert.Equal(new[] { "New game", "Star Hop", "Get it", "Later" }, new[] { promo.titleText.text, promo.appName.text, promo.okButtonText.text, promo.cancelButtonText.text });
 	}
@@ -30,7 +30,7 @@ public class PromoTests : SceneTests {
 	public void NothingIsFetchedWithoutTheNet(){
 		Application.internetReachability = NetworkReachability.NotReachable;
 		Restart();
-		Assert.EndsWith("shown=Play", Scene.Do("wait 1"));
+		Assert.EndsWith("shown=Play,Leaderboard,MenuPanel,Levels", Scene.Do("wait 1"));
 		Assert.DoesNotContain("app_url", console.ToString());
 	}
 

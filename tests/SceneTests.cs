@@ -29,6 +29,7 @@ public abstract class SceneTests {
 		PlayerPrefs.DeleteAll();
 		LevelManager.currentLevelIndex = 0;
 		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		UnityEngine.Advertisements.Advertisement.isSupported = true;
 		Restart();
 	}
 
