@@ -126,10 +126,6 @@ namespace UnityEngine {
 			set { gameObject.name = value; }
 		}
 
-		public T GetComponent<T>() where T : Component {
-			return gameObject.GetComponent<T>();
-		}
-
 		internal void Enable(bool value){
 			if (value && !awoken) {
 				awoken = true;
