@@ -122,6 +122,9 @@ public class CrossPromo : MonoBehaviour {
 		WWW w = new WWW (url);
 		
 		yield return w;
+		if(w.error!=null){
+			yield break;
+		}
 
 		while(RateMe.rateMeOn || GameManager.Instance.currentState==GameManager.GameState.GamePlay){
 			yield return 0;

@@ -21,9 +21,8 @@ public class FadeManager : MonoBehaviour {
 	IEnumerator FadingEffect(GameObject panel){
 		float count = 0f;
 		while (count < 1f) {
-			// This steps by the fixed timestep once per frame, so the duration depends on frame
-			// rate. With a step of 0.02 and 0.5 s, each half takes 25 frames.
-			count += (Time.fixedDeltaTime) / fadInOrOutTime;
+			// Steps by the frame's time, so each half takes fadInOrOutTime seconds.
+			count += (Time.deltaTime) / fadInOrOutTime;
 			imageBlack.color = new Color (0, 0, 0, count);
 			yield return null;
 		}
@@ -33,7 +32,7 @@ public class FadeManager : MonoBehaviour {
 		 panel.SetActive (true);
 		count = 0;
 		while (count < 1) {
-			count += (Time.fixedDeltaTime) / fadInOrOutTime;
+			count += (Time.deltaTime) / fadInOrOutTime;
 			imageBlack.color = new Color (0, 0, 0, 1 - count);
 			yield return null;
 		}

@@ -22,7 +22,7 @@ public class GooglePlayServicesManager : MonoBehaviour {
 	public void PostScoreOnLeaderBoard(long levelCompleted){
 		
 		if (loginSuccessful) {
-					Social.ReportScore (levelCompleted, "YOUR_LEADERBOARD_ID", success1 => {
+					Social.ReportScore (levelCompleted, leaderboard, success1 => {
 						if (success1) {
 							Debug.Log ("Successfully uploaded");
 						}
@@ -32,7 +32,7 @@ public class GooglePlayServicesManager : MonoBehaviour {
 			Social.localUser.Authenticate (success => {
 				if (success) {
 					loginSuccessful = true;
-					Social.ReportScore (levelCompleted, "YOUR_LEADERBOARD_ID", success1 => {
+					Social.ReportScore (levelCompleted, leaderboard, success1 => {
 						
 					});
 				} else {

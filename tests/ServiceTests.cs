@@ -21,11 +21,12 @@ public class ServiceTests : SceneTests {
 	[Fact]
 	public void TheLeaderboardSignsInOncePostsAndShows(){
 		LevelLockManager.instance.setNumberOfLevelsCrossed(3);
+		GooglePlayServicesManager._instance.leaderboard = "levels";
 		Scene.Do("click Leaderboard");
 		Scene.Do("click Leaderboard");
 		Assert.Equal(1, Said("Social: signed in"));
-		Assert.Equal(2, Said("Social.ReportScore 2 YOUR_LEADERBOARD_ID"));
-		Assert.Equal(2, Said("Leaderboard YOUR_LEADERBOARD_ID: 2"));
+		Assert.Equal(2, Said("Social.ReportScore 2 levels"));
+		Assert.Equal(2, Said("Leaderboard levels: 2"));
 	}
 
 	[Fact]
