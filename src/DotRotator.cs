@@ -162,8 +162,7 @@ public class DotRotator : MonoBehaviour {
 		float angle = 360f / numberOfDot;
 		for (int i = 0; i < numberOfDot; i++){
 			GameObject dot = PoolManager.Instance.GetPooledObj ("Dot",-1);
-			Vector3 pos;
-			pos = new Vector3 ();
+			Vector3 pos = new Vector3 ();
 			pos.x = Mathf.Cos (i * angle * Mathf.Deg2Rad) * (radialDistance);
 			pos.y = Mathf.Sin (i * angle * Mathf.Deg2Rad) * (radialDistance) + transform.position.y;
 			pos.z = 0f;

@@ -22,7 +22,7 @@ public class FadeManager : MonoBehaviour {
 		float count = 0f;
 		while (count < 1f) {
 			// Steps by the frame's time, so each half takes fadInOrOutTime seconds.
-			count += (Time.deltaTime) / fadInOrOutTime;
+			count += Time.deltaTime / fadInOrOutTime;
 			imageBlack.color = new Color (0, 0, 0, count);
 			yield return null;
 		}
@@ -32,7 +32,7 @@ public class FadeManager : MonoBehaviour {
 		 panel.SetActive (true);
 		count = 0;
 		while (count < 1) {
-			count += (Time.deltaTime) / fadInOrOutTime;
+			count += Time.deltaTime / fadInOrOutTime;
 			imageBlack.color = new Color (0, 0, 0, 1 - count);
 			yield return null;
 		}
